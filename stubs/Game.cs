@@ -1,7 +1,6 @@
 /*
- * A plain stand-in for the game and the parts of Unity that the mod uses; not the game. Windows are
- * text: a label prints, a slider reads a line. Main loads mods as the game does, then reads commands
- * (options, create) from standard input.
+ * A plain stand-in for the game and the parts of Unity that the mod uses, not the game: it loads the
+ * mods and draws their windows as text.
  */
 using System;
 using System.Collections.Generic;
@@ -87,11 +86,9 @@ namespace Verse
             if (Saving)
             {
                 Node.Add(new XElement(label, value));
+                return;
             }
-            else
-            {
-                value = element == null ? defaultValue : (T)Convert.ChangeType(element.Value, typeof(T));
-            }
+            value = element == null ? defaultValue : (T)Convert.ChangeType(element.Value, typeof(T));
         }
     }
 
@@ -139,7 +136,6 @@ namespace Verse
                 RuntimeHelpers.RunClassConstructor(type.TypeHandle);
             }
 
-            var window = new Rect(0f, 0f, 800f, 600f);
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -148,16 +144,15 @@ namespace Verse
                     foreach (var mod in mods)
                     {
                         Console.WriteLine(mod.SettingsCategory());
-                        mod.DoSettingsWindowContents(window);
+                        mod.DoSettingsWindowContents(default);
                         mod.WriteSettings();
                     }
                 }
                 else if (line == "create")
                 {
-                    new Page_CreateWorldParams().DoWindowContents(window);
-                    Find.WorldGrid = new WorldGrid();
-                    Find.WorldGrid.tiles.AddRange(Console.ReadLine().Split(' ', StringSplitOptions.RemoveEmptyEntries)
-                        .Select(text => new Tile { temperature = float.Parse(text) }));
+                    new Page_CreateWorldParams().DoWindowContents(default);
+                    Find.WorldGrid = new WorldGrid { tiles = Console.ReadLine().Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                        .Select(text => new Tile { temperature = float.Parse(text) }).ToList() };
                     new World().FinalizeInit();
                     Console.WriteLine(string.Join(" ", Find.WorldGrid.tiles.Select(tile => tile.temperature)));
                 }
@@ -175,7 +170,7 @@ namespace RimWorld.Planet
 
     public class WorldGrid
     {
-        public List<Tile> tiles = new List<Tile>();
+        public List<Tile> tiles;
 
         public int TilesCount => tiles.Count;
 
