@@ -82,12 +82,12 @@ namespace Verse
 
         public static void Look<T>(ref T value, string label, T defaultValue = default)
         {
-            var element = Node?.Element(label);
             if (Saving)
             {
                 Node.Add(new XElement(label, value));
                 return;
             }
+            var element = Node?.Element(label);
             value = element == null ? defaultValue : (T)Convert.ChangeType(element.Value, typeof(T));
         }
     }
