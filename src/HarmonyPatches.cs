@@ -1,7 +1,7 @@
 /*
  * Adds the offset to generated worlds and puts a second slider for it on the world-creation page.
  * A static field holds the live value. It is seeded from settings at startup, written by either
- * slider, and added to every tile's temperature when a world finishes initializing.
+ * slider, and added to every tile's temperature when a new world finishes initializing.
  */
 using HarmonyLib;
 using RimWorld;
@@ -30,8 +30,12 @@ namespace ColdIt
     [HarmonyPatch(typeof(World), "FinalizeInit")]
     public static class Patch_World_FinalizeInit
     {
-        private static void Postfix()
+        private static void Postfix(bool fromLoad)
         {
+            if (fromLoad)
+            {
+                return;
+            }
             var worldGrid = Find.WorldGrid;
             if (worldGrid == null)
             {

@@ -3,7 +3,6 @@
  * mods and draws their windows as text.
  */
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,11 +60,9 @@ namespace Verse
             Scribe_Values.Node.Save(SettingsFile);
         }
 
-        public virtual string SettingsCategory() => "";
+        public abstract string SettingsCategory();
 
-        public virtual void DoSettingsWindowContents(Rect inRect)
-        {
-        }
+        public abstract void DoSettingsWindowContents(Rect inRect);
     }
 
     public class ModSettings
@@ -80,7 +77,7 @@ namespace Verse
         internal static XElement Node;
         internal static bool Saving;
 
-        public static void Look<T>(ref T value, string label, T defaultValue = default)
+        public static void Look<T>(ref T value, string label, T defaultValue)
         {
             if (Saving)
             {
@@ -148,12 +145,15 @@ namespace Verse
                         mod.WriteSettings();
                     }
                 }
-                else if (line == "create")
+                else
                 {
-                    new Page_CreateWorldParams().DoWindowContents(default);
-                    Find.WorldGrid = new WorldGrid { tiles = Console.ReadLine().Split(' ', StringSplitOptions.RemoveEmptyEntries)
-                        .Select(text => new Tile { temperature = float.Parse(text) }).ToList() };
-                    new World().FinalizeInit();
+                    if (line == "create")
+                    {
+                        new Page_CreateWorldParams().DoWindowContents(default);
+                    }
+                    Find.WorldGrid = new WorldGrid { tiles = Console.ReadLine().Split(' ')
+                        .Select(text => new Tile { temperature = float.Parse(text) }).ToArray() };
+                    new World().FinalizeInit(line != "create");
                     Console.WriteLine(string.Join(" ", Find.WorldGrid.tiles.Select(tile => tile.temperature)));
                 }
             }
@@ -170,9 +170,9 @@ namespace RimWorld.Planet
 
     public class WorldGrid
     {
-        public List<Tile> tiles;
+        public Tile[] tiles;
 
-        public int TilesCount => tiles.Count;
+        public int TilesCount => tiles.Length;
 
         public Tile this[int index] => tiles[index];
     }
@@ -180,7 +180,7 @@ namespace RimWorld.Planet
     public class World
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void FinalizeInit()
+        public void FinalizeInit(bool fromLoad)
         {
         }
     }

@@ -29,7 +29,7 @@ public class ModTests
     {
         Assert.Equal("ColdIt\nDefault Temperature Modifier: -100°C\nGlobal Temperature Modifier: -40°C\n"
             + "[ColdIt] Applied temperature modifier: -40°C\n-25 -20 -45.5\n", Play("options\n-40\ncreate\n\n15 20 -5.5\n"));
-        Assert.EndsWith("-40°C\n-30 -40\n", Play("create\n\n10 0\n"));
+        Assert.EndsWith("-40°C\n-30 -40\n-30 -40\n", Play("create\n\n10 0\nload\n-30 -40\n"));
     }
 
     [Fact]
