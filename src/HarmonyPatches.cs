@@ -8,7 +8,6 @@ using RimWorld;
 using RimWorld.Planet;
 using UnityEngine;
 using Verse;
-using ColdIt;
 
 namespace ColdIt
 {
